@@ -1,0 +1,23 @@
+namespace Flow.WebPortal.Queries
+{
+    using System;
+    using System.Data.Objects;
+    using System.Linq;
+    using Flow.WebPortal.Entities;
+
+    public static class TourQueries
+    {
+        public static Tour ById(this IQueryable<Tour> source, Guid id)
+        {
+            // Returns null when no row matches.
+            return source.FirstOrDefault(e => e.ID == id);
+        }
+
+        public static IQueryable<Tour> ByIds(this IQueryable<Tour> source, Guid[] ids)
+        {
+            // The local array becomes an IN list in SQL; empty input matches nothing.
+            var idSet = ids.ToArray();
+            return source.Where(e => idSet.Contains(e.ID));
+        }
+    }
+}
