@@ -2,15 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
-using System.Data.EntityClient;
-using System.Data.Objects;
+using System.Data.Entity;
+using System.Data.Entity.Core.EntityClient;
+using System.Data.Entity.Core.Objects;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Fentevan.Data.DataContexts;
 using Fentevan.Data.DbUpdates;
 using Flow.WebPortal.Core;
 using Flow.WebPortal.Entities;
-using System.Data.Objects.DataClasses;
+using System.Data.Entity.Core.Objects.DataClasses;
 
 namespace Flow.WebPortal.Core
 {

@@ -1,9 +1,9 @@
 using System;
 using System.Linq;
-using Endev.Data.DbUpdates;
+using Fentevan.Data.DbUpdates;
 
 namespace Flow.WebPortal.DbUpdates {
-internal class DbUpdate1 : Endev.Data.DbUpdates.DbUpdateBase {
+internal class DbUpdate1 : Fentevan.Data.DbUpdates.DbUpdateBase {
 
 	public override string LogMessage { get { return "Most of the tables"; } }
 	
@@ -178,7 +178,7 @@ create unique clustered index CX_SearchData on SearchData(ID);
 	
 }
 
-internal class DbUpdate2 : Endev.Data.DbUpdates.DbUpdateBase {
+internal class DbUpdate2 : Fentevan.Data.DbUpdates.DbUpdateBase {
 
 	public override string LogMessage { get { return "Full text search"; } }
 	
@@ -202,7 +202,7 @@ create fulltext catalog elbevel as default;
 	
 }
 
-internal class DbUpdate3 : Endev.Data.DbUpdates.DbUpdateBase {
+internal class DbUpdate3 : Fentevan.Data.DbUpdates.DbUpdateBase {
 
 	public override string LogMessage { get { return "Full text search"; } }
 	
@@ -227,7 +227,7 @@ create fulltext index on SearchData(SearchText) key index CX_SearchData;
 	
 }
 
-internal class DbUpdate4 : Endev.Data.DbUpdates.DbUpdateBase {
+internal class DbUpdate4 : Fentevan.Data.DbUpdates.DbUpdateBase {
 
 	public override string LogMessage { get { return "Host user"; } }
 	
@@ -241,7 +241,7 @@ insert UserLogin(ID, Email, Password, TimeCreated, TimeAccessed) values('d9c5441
 	
 }
 
-internal class DbUpdate5 : Endev.Data.DbUpdates.DbUpdateBase {
+internal class DbUpdate5 : Fentevan.Data.DbUpdates.DbUpdateBase {
 
 	public override string LogMessage { get { return "Added CmsSections"; } }
 	
@@ -255,7 +255,7 @@ insert CmsSection(ID, InternalName) values(newid(), 'About Us');
 	
 }
 
-internal class DbUpdate6 : Endev.Data.DbUpdates.DbUpdateBase {
+internal class DbUpdate6 : Fentevan.Data.DbUpdates.DbUpdateBase {
 
 	public override string LogMessage { get { return "Tour table links"; } }
 	
@@ -277,7 +277,7 @@ create table TourCategory(
 	
 }
 
-internal class DbUpdate7 : Endev.Data.DbUpdates.DbUpdateBase {
+internal class DbUpdate7 : Fentevan.Data.DbUpdates.DbUpdateBase {
 
 	public override string LogMessage { get { return "Added geocode to MapPoint"; } }
 	
@@ -301,7 +301,7 @@ alter table MapPoint alter column Longitude float not null;
 	
 }
 
-internal class DbUpdate8 : Endev.Data.DbUpdates.DbUpdateBase {
+internal class DbUpdate8 : Fentevan.Data.DbUpdates.DbUpdateBase {
 
 	public override string LogMessage { get { return "Some field changes"; } }
 	
@@ -316,7 +316,7 @@ alter table MapPoint add DayNumber int null;
 	
 }
 
-internal class DbUpdate9 : Endev.Data.DbUpdates.DbUpdateBase {
+internal class DbUpdate9 : Fentevan.Data.DbUpdates.DbUpdateBase {
 
 	public override string LogMessage { get { return "add full text search"; } }
 	
@@ -338,7 +338,7 @@ end
 	
 }
 
-internal class DbUpdate12 : Endev.Data.DbUpdates.DbUpdateBase {
+internal class DbUpdate12 : Fentevan.Data.DbUpdates.DbUpdateBase {
 
 	public override string LogMessage { get { return "Make caption nullable and add related tours"; } }
 	
@@ -369,7 +369,7 @@ REFERENCES [dbo].[Tour] ([ID])
 	
 }
 
-internal class DbUpdate13 : Endev.Data.DbUpdates.DbUpdateBase {
+internal class DbUpdate13 : Fentevan.Data.DbUpdates.DbUpdateBase {
 
 	public override string LogMessage { get { return "add a cms section for bookings just to make it easy"; } }
 	
@@ -379,7 +379,7 @@ internal class DbUpdate13 : Endev.Data.DbUpdates.DbUpdateBase {
 	
 }
 
-internal class DbUpdate14 : Endev.Data.DbUpdates.DbUpdateBase {
+internal class DbUpdate14 : Fentevan.Data.DbUpdates.DbUpdateBase {
 
 	public override string LogMessage { get { return "add contact us and agent contact us pages"; } }
 	
@@ -397,7 +397,7 @@ internal class DbUpdate14 : Endev.Data.DbUpdates.DbUpdateBase {
 	
 }
 
-internal class DbUpdate15 : Endev.Data.DbUpdates.DbUpdateBase {
+internal class DbUpdate15 : Fentevan.Data.DbUpdates.DbUpdateBase {
 
 	public override string LogMessage { get { return "Added CmsPages"; } }
 	
@@ -437,7 +437,7 @@ insert into CmsPage
 	
 }
 
-internal class DbUpdate16 : Endev.Data.DbUpdates.DbUpdateBase {
+internal class DbUpdate16 : Fentevan.Data.DbUpdates.DbUpdateBase {
 
 	public override string LogMessage { get { return "add proces to support constraint removal, and remove unique basket email"; } }
 	
@@ -503,7 +503,7 @@ END");
 	
 }
 
-internal class DbUpdate17 : Endev.Data.DbUpdates.DbUpdateBase {
+internal class DbUpdate17 : Fentevan.Data.DbUpdates.DbUpdateBase {
 
 	public override string LogMessage { get { return "add CMSPage summary"; } }
 	
@@ -515,7 +515,7 @@ internal class DbUpdate17 : Endev.Data.DbUpdates.DbUpdateBase {
 	
 }
 
-internal class DbUpdate18 : Endev.Data.DbUpdates.DbUpdateBase {
+internal class DbUpdate18 : Fentevan.Data.DbUpdates.DbUpdateBase {
 
 	public override string LogMessage { get { return "Add some cms pages"; } }
 	
@@ -562,7 +562,7 @@ INSERT INTO [elbevel].[dbo].[CmsSnippet]
 	
 }
 
-internal class DbUpdate19 : Endev.Data.DbUpdates.DbUpdateBase {
+internal class DbUpdate19 : Fentevan.Data.DbUpdates.DbUpdateBase {
 
 	public override string LogMessage { get { return "add bookit product code"; } }
 	
@@ -572,7 +572,7 @@ internal class DbUpdate19 : Endev.Data.DbUpdates.DbUpdateBase {
 	
 }
 
-internal class DbUpdate20 : Endev.Data.DbUpdates.DbUpdateBase {
+internal class DbUpdate20 : Fentevan.Data.DbUpdates.DbUpdateBase {
 
 	public override string LogMessage { get { return "insert default top five category"; } }
 	
@@ -586,7 +586,7 @@ internal class DbUpdate20 : Endev.Data.DbUpdates.DbUpdateBase {
 	
 }
 
-internal class DbUpdate21 : Endev.Data.DbUpdates.DbUpdateBase {
+internal class DbUpdate21 : Fentevan.Data.DbUpdates.DbUpdateBase {
 
 	public override string LogMessage { get { return "Metas"; } }
 	
@@ -600,7 +600,7 @@ alter table TourInfo add MetaTitle nvarchar(100) null;
 	
 }
 
-internal class DbUpdate22 : Endev.Data.DbUpdates.DbUpdateBase {
+internal class DbUpdate22 : Fentevan.Data.DbUpdates.DbUpdateBase {
 
 	public override string LogMessage { get { return "Per-tour ordering"; } }
 	
@@ -622,7 +622,7 @@ alter table TourMapPoint alter column SortOrder int not null;
 	
 }
 
-internal class DbUpdate23 : Endev.Data.DbUpdates.DbUpdateBase {
+internal class DbUpdate23 : Fentevan.Data.DbUpdates.DbUpdateBase {
 
 	public override string LogMessage { get { return "fix the search not working with small tables"; } }
 	
@@ -651,7 +651,7 @@ end
 	
 }
 
-internal class DbUpdate24 : Endev.Data.DbUpdates.DbUpdateBase {
+internal class DbUpdate24 : Fentevan.Data.DbUpdates.DbUpdateBase {
 
 	public override string LogMessage { get { return "Skip routing option"; } }
 	
@@ -671,7 +671,7 @@ alter table MapPoint alter column SkipRouting bit not null;
 	
 }
 
-internal class DbUpdate25 : Endev.Data.DbUpdates.DbUpdateBase {
+internal class DbUpdate25 : Fentevan.Data.DbUpdates.DbUpdateBase {
 
 	public override string LogMessage { get { return "db: +top five body"; } }
 	
@@ -683,7 +683,7 @@ alter table Tour add TopFiveBody nvarchar(max) null;
 	
 }
 
-internal class DbUpdate26 : Endev.Data.DbUpdates.DbUpdateBase {
+internal class DbUpdate26 : Fentevan.Data.DbUpdates.DbUpdateBase {
 
 	public override string LogMessage { get { return "View all tours SP"; } }
 	
@@ -701,7 +701,7 @@ order by Code
 	
 }
 
-internal class DbUpdate27 : Endev.Data.DbUpdates.DbUpdateBase {
+internal class DbUpdate27 : Fentevan.Data.DbUpdates.DbUpdateBase {
 
 	public override string LogMessage { get { return "Exclude top 5 images in coalesce"; } }
 	
@@ -764,7 +764,7 @@ order by Code
 }
 
 
-internal class DbUpdate28 : Endev.Data.DbUpdates.DbUpdateBase {
+internal class DbUpdate28 : Fentevan.Data.DbUpdates.DbUpdateBase {
 
 	public override string LogMessage { get { return "TourCategoryOrder"; } }
 	
@@ -784,7 +784,7 @@ insert TourCategoryOrder select
 	
 }
 
-internal class DbUpdate29 : Endev.Data.DbUpdates.DbUpdateBase {
+internal class DbUpdate29 : Fentevan.Data.DbUpdates.DbUpdateBase {
 
 	public override string LogMessage { get { return "Hack to have correct category orderings on home page"; } }
 	
@@ -823,7 +823,7 @@ update TourCategoryOrder set SortOrder = {0} where CategoryID = (select ID from 
 	
 }
 
-internal class DbUpdate30 : Endev.Data.DbUpdates.DbUpdateBase {
+internal class DbUpdate30 : Fentevan.Data.DbUpdates.DbUpdateBase {
 
 	public override string LogMessage { get { return "add show face book to cms page"; } }
 	
@@ -840,7 +840,7 @@ update cmspage set showfacebook = 1 where urlname in ('about-us','the-elbevel-ex
 	
 }
 
-internal class DbUpdate31 : Endev.Data.DbUpdates.DbUpdateBase {
+internal class DbUpdate31 : Fentevan.Data.DbUpdates.DbUpdateBase {
 
 	public override string LogMessage { get { return "add tour description"; } }
 	
@@ -851,7 +851,7 @@ internal class DbUpdate31 : Endev.Data.DbUpdates.DbUpdateBase {
 	
 }
 
-internal class DbUpdate32 : Endev.Data.DbUpdates.DbUpdateBase {
+internal class DbUpdate32 : Fentevan.Data.DbUpdates.DbUpdateBase {
 
 	public override string LogMessage { get { return "add a  variable heading for the description"; } }
 	
@@ -863,7 +863,7 @@ alter table tour add DescriptionTitle nvarchar(100);
 	
 }
 
-internal class DbUpdate33 : Endev.Data.DbUpdates.DbUpdateBase {
+internal class DbUpdate33 : Fentevan.Data.DbUpdates.DbUpdateBase {
 
 	public override string LogMessage { get { return "move the descitption to the group object"; } }
 	

@@ -2,7 +2,7 @@ namespace Flow.WebPortal.Entities {
     using System;
     using System.ComponentModel;
     using System.Configuration;
-    using System.Data.Objects.DataClasses;
+    using System.Data.Entity.Core.Objects.DataClasses;
     using System.Runtime.Serialization;
     using System.Xml.Serialization;
 	using System.IO;

@@ -32,7 +32,7 @@ namespace Flow.WebPortal.Entities {
             for (int i = delete.Count() - 1; i >= 0; i--) {
 				// The stored image is removed before the row, and the row is only removed when the
 				// context is saved.
-				Endev.Imaging.ImageService.DeleteImage(ImageSetKey, delete[i].ID);
+				Fentevan.Imaging.ImageService.DeleteImage(ImageSetKey, delete[i].ID);
                 Database.Images.DeleteObject(delete[i]);
             }
 		}

@@ -2,7 +2,7 @@ namespace Flow.WebPortal.Entities {
 	using System;
 	using System.Linq;
 
-	using Endev.Base;
+	using Fentevan.Base;
 
 	public static class ISortableExtensions {
 		/// <summary>

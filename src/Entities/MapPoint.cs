@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Data.Objects.DataClasses;
+using System.Data.Entity.Core.Objects.DataClasses;
 using System.Linq;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
@@ -34,7 +34,7 @@ namespace Flow.WebPortal.Entities {
 		/// "H-01" give "Harbour (H-01)"; otherwise only the display name.
 		/// </summary>
 		public string GetFullName() {
-			if (Endev.Base.Strings.IsContent(InternalName)) {
+			if (Fentevan.Base.Strings.IsContent(InternalName)) {
 				return String.Format("{0} ({1})", DisplayName, InternalName);
 			}
 			else {

@@ -4,7 +4,7 @@ using System.Linq;
 using Flow.WebPortal.Core;
 using Flow.WebPortal.Entities;
 using Flow.WebPortal.Queries;
-using System.Data.Objects;
+using System.Data.Entity.Core.Objects;
 using System.Reflection;
 using log4net;
 using Fentevan.Base;
@@ -12,7 +12,6 @@ using System.Threading.Tasks;
 using Flow.WebPortal.BingMaps.RouteService;
 using System.ServiceModel;
 using System.Configuration;
-using Fentevan.Core.Diagnistics;
 
 namespace Flow.WebPortal.Entities
 {

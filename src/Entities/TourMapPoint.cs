@@ -4,10 +4,10 @@ namespace Flow.WebPortal.Entities
     /// Link record between a tour and a map point; the pair TourID plus MapPointID is the entity
     /// key, so one map point can appear at most once per tour.
     /// </summary>
-    [global::System.Data.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="Flow.WebPortal", Name="TourMapPoint")]
+    [global::System.Data.Entity.Core.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="Flow.WebPortal", Name="TourMapPoint")]
     [global::System.Runtime.Serialization.DataContractAttribute(IsReference=true)]
     [global::System.Serializable()]
-    public class TourMapPoint : global::System.Data.Objects.DataClasses.EntityObject
+    public class TourMapPoint : global::System.Data.Entity.Core.Objects.DataClasses.EntityObject
     {
         private global::System.Guid _TourID;
 
@@ -15,7 +15,7 @@ namespace Flow.WebPortal.Entities
 
         private int _SortOrder;
 
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public global::System.Guid TourID
         {
@@ -32,13 +32,13 @@ namespace Flow.WebPortal.Entities
                     this.ReportPropertyChanging("TourID");
                     // Changing a key property on an entity the context already tracks is rejected
                     // by Entity Framework; set keys before attaching.
-                    this._TourID = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                    this._TourID = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                     this.ReportPropertyChanged("TourID");
                 }
             }
         }
 
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public global::System.Guid MapPointID
         {
@@ -51,7 +51,7 @@ namespace Flow.WebPortal.Entities
                 if ((this._MapPointID != value))
                 {
                     this.ReportPropertyChanging("MapPointID");
-                    this._MapPointID = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                    this._MapPointID = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                     this.ReportPropertyChanged("MapPointID");
                 }
             }
@@ -61,7 +61,7 @@ namespace Flow.WebPortal.Entities
         /// SortOrder is not part of the key, so two points of one tour may share the same order
         /// value unless the database forbids it.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public int SortOrder
         {
@@ -74,7 +74,7 @@ namespace Flow.WebPortal.Entities
                 // Unlike the key setters there is no equality check, so assigning the current
                 // value still raises change notifications.
                 this.ReportPropertyChanging("SortOrder");
-                this._SortOrder = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                this._SortOrder = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                 this.ReportPropertyChanged("SortOrder");
             }
         }
@@ -82,28 +82,28 @@ namespace Flow.WebPortal.Entities
         [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         [global::System.Xml.Serialization.SoapIgnoreAttribute()]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("Flow.WebPortal", "FK__TourMapPo__MapPo__797309D9", "MapPoint")]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("Flow.WebPortal", "FK__TourMapPo__MapPo__797309D9", "MapPoint")]
         public global::Flow.WebPortal.Entities.MapPoint MapPoint
         {
             get
             {
                 // Returns null when the related map point has not been loaded or attached; use
                 // MapPointReference.Load to fetch it.
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)(this)).RelationshipManager.GetRelatedReference<global::Flow.WebPortal.Entities.MapPoint>("Flow.WebPortal.FK__TourMapPo__MapPo__797309D9", "MapPoint").Value;
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)(this)).RelationshipManager.GetRelatedReference<global::Flow.WebPortal.Entities.MapPoint>("Flow.WebPortal.FK__TourMapPo__MapPo__797309D9", "MapPoint").Value;
             }
             set
             {
-                ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)(this)).RelationshipManager.GetRelatedReference<global::Flow.WebPortal.Entities.MapPoint>("Flow.WebPortal.FK__TourMapPo__MapPo__797309D9", "MapPoint").Value = value;
+                ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)(this)).RelationshipManager.GetRelatedReference<global::Flow.WebPortal.Entities.MapPoint>("Flow.WebPortal.FK__TourMapPo__MapPo__797309D9", "MapPoint").Value = value;
             }
         }
 
         [global::System.ComponentModel.BrowsableAttribute(false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        public global::System.Data.Objects.DataClasses.EntityReference<global::Flow.WebPortal.Entities.MapPoint> MapPointReference
+        public global::System.Data.Entity.Core.Objects.DataClasses.EntityReference<global::Flow.WebPortal.Entities.MapPoint> MapPointReference
         {
             get
             {
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)(this)).RelationshipManager.GetRelatedReference<global::Flow.WebPortal.Entities.MapPoint>("Flow.WebPortal.FK__TourMapPo__MapPo__797309D9", "MapPoint");
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)(this)).RelationshipManager.GetRelatedReference<global::Flow.WebPortal.Entities.MapPoint>("Flow.WebPortal.FK__TourMapPo__MapPo__797309D9", "MapPoint");
             }
             set
             {
@@ -111,7 +111,7 @@ namespace Flow.WebPortal.Entities
                 // clearing an existing relationship.
                 if ((value != null))
                 {
-                    ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)(this)).RelationshipManager.InitializeRelatedReference<global::Flow.WebPortal.Entities.MapPoint>("Flow.WebPortal.FK__TourMapPo__MapPo__797309D9", "MapPoint", value);
+                    ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)(this)).RelationshipManager.InitializeRelatedReference<global::Flow.WebPortal.Entities.MapPoint>("Flow.WebPortal.FK__TourMapPo__MapPo__797309D9", "MapPoint", value);
                 }
             }
         }
@@ -119,35 +119,35 @@ namespace Flow.WebPortal.Entities
         [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         [global::System.Xml.Serialization.SoapIgnoreAttribute()]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        [global::System.Data.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("Flow.WebPortal", "FK__TourMapPo__TourI__787EE5A0", "Tour")]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("Flow.WebPortal", "FK__TourMapPo__TourI__787EE5A0", "Tour")]
         public global::Flow.WebPortal.Entities.Tour Tour
         {
             get
             {
                 // Null until the tour is loaded, included in the query or attached to the same
                 // context.
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)(this)).RelationshipManager.GetRelatedReference<global::Flow.WebPortal.Entities.Tour>("Flow.WebPortal.FK__TourMapPo__TourI__787EE5A0", "Tour").Value;
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)(this)).RelationshipManager.GetRelatedReference<global::Flow.WebPortal.Entities.Tour>("Flow.WebPortal.FK__TourMapPo__TourI__787EE5A0", "Tour").Value;
             }
             set
             {
-                ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)(this)).RelationshipManager.GetRelatedReference<global::Flow.WebPortal.Entities.Tour>("Flow.WebPortal.FK__TourMapPo__TourI__787EE5A0", "Tour").Value = value;
+                ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)(this)).RelationshipManager.GetRelatedReference<global::Flow.WebPortal.Entities.Tour>("Flow.WebPortal.FK__TourMapPo__TourI__787EE5A0", "Tour").Value = value;
             }
         }
 
         [global::System.ComponentModel.BrowsableAttribute(false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        public global::System.Data.Objects.DataClasses.EntityReference<global::Flow.WebPortal.Entities.Tour> TourReference
+        public global::System.Data.Entity.Core.Objects.DataClasses.EntityReference<global::Flow.WebPortal.Entities.Tour> TourReference
         {
             get
             {
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)(this)).RelationshipManager.GetRelatedReference<global::Flow.WebPortal.Entities.Tour>("Flow.WebPortal.FK__TourMapPo__TourI__787EE5A0", "Tour");
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)(this)).RelationshipManager.GetRelatedReference<global::Flow.WebPortal.Entities.Tour>("Flow.WebPortal.FK__TourMapPo__TourI__787EE5A0", "Tour");
             }
             set
             {
                 // Null is ignored here as well, so this setter cannot detach the tour.
                 if ((value != null))
                 {
-                    ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)(this)).RelationshipManager.InitializeRelatedReference<global::Flow.WebPortal.Entities.Tour>("Flow.WebPortal.FK__TourMapPo__TourI__787EE5A0", "Tour", value);
+                    ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)(this)).RelationshipManager.InitializeRelatedReference<global::Flow.WebPortal.Entities.Tour>("Flow.WebPortal.FK__TourMapPo__TourI__787EE5A0", "Tour", value);
                 }
             }
         }

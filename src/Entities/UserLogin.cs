@@ -4,10 +4,10 @@ namespace Flow.WebPortal.Entities
     /// Stored login; the password is kept only in encrypted form and is reachable only through the
     /// methods below.
     /// </summary>
-    [global::System.Data.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="Flow.WebPortal", Name="UserLogin")]
+    [global::System.Data.Entity.Core.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="Flow.WebPortal", Name="UserLogin")]
     [global::System.Runtime.Serialization.DataContractAttribute(IsReference=true)]
     [global::System.Serializable()]
-    public class UserLogin : global::System.Data.Objects.DataClasses.EntityObject
+    public class UserLogin : global::System.Data.Entity.Core.Objects.DataClasses.EntityObject
     {
         private global::System.Guid _ID;
 
@@ -21,7 +21,7 @@ namespace Flow.WebPortal.Entities
         }
 
         #region Primitive Properties
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public global::System.Guid ID
         {
@@ -34,13 +34,13 @@ namespace Flow.WebPortal.Entities
                 if ((this._ID != value))
                 {
                     this.ReportPropertyChanging("ID");
-                    this._ID = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                    this._ID = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                     this.ReportPropertyChanged("ID");
                 }
             }
         }
         
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public string Email
         {
@@ -52,7 +52,7 @@ namespace Flow.WebPortal.Entities
             {
                 this.ReportPropertyChanging("Email");
                 // The false argument makes a null e-mail throw, matching the non-nullable column.
-                this._Email = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, false);
+                this._Email = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, false);
                 this.ReportPropertyChanged("Email");
             }
         }
@@ -88,7 +88,7 @@ namespace Flow.WebPortal.Entities
         /// Kept private so callers cannot read or overwrite the encrypted value directly; it stays
         /// mapped for Entity Framework.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         private string Password
         {
@@ -101,7 +101,7 @@ namespace Flow.WebPortal.Entities
                 this.ReportPropertyChanging("Password");
                 // Null is rejected, so SetPassword must be given a value whose encryption is not
                 // null.
-                this._Password = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, false);
+                this._Password = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, false);
                 this.ReportPropertyChanged("Password");
             }
         }
@@ -109,7 +109,7 @@ namespace Flow.WebPortal.Entities
         private string _Password;
         
         #region Primitive Properties
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public global::System.DateTime TimeCreated
         {
@@ -120,7 +120,7 @@ namespace Flow.WebPortal.Entities
             set
             {
                 this.ReportPropertyChanging("TimeCreated");
-                this._TimeCreated = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                this._TimeCreated = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                 this.ReportPropertyChanged("TimeCreated");
             }
         }
@@ -128,7 +128,7 @@ namespace Flow.WebPortal.Entities
         private global::System.DateTime _TimeCreated;
         
         #region Primitive Properties
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public global::System.DateTime TimeAccessed
         {
@@ -139,7 +139,7 @@ namespace Flow.WebPortal.Entities
             set
             {
                 this.ReportPropertyChanging("TimeAccessed");
-                this._TimeAccessed = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                this._TimeAccessed = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                 this.ReportPropertyChanged("TimeAccessed");
             }
         }

@@ -1,7 +1,7 @@
 namespace Flow.WebPortal.Queries
 {
     using System;
-    using System.Data.Objects;
+    using System.Data.Entity.Core.Objects;
     using System.Linq;
     using Flow.WebPortal.Entities;
 

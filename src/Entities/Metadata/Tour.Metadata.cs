@@ -5,7 +5,7 @@ using System.Runtime.Serialization;
 using Fentevan.Core.ComponentModel.DataAnnotations;
 
 // ReSharper disable CheckNamespace
-namespace Flow.WebPortal.Entities.Metadata
+namespace Flow.WebPortal.Entities
 // ReSharper restore CheckNamespace
 {
     [MetadataType(typeof(TourMetadata))]
