@@ -30,7 +30,9 @@ namespace StandIns
 		{
 			var settings = ConfigurationManager.ConnectionStrings["elbevel"];
 			var builder = new SQLiteConnectionStringBuilder(settings.ConnectionString);
-			var file = builder.DataSource.Replace("|DataDirectory|", System.AppDomain.CurrentDomain.BaseDirectory);
+			var file = builder.DataSource.StartsWith("|DataDirectory|")
+				? Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, builder.DataSource.Substring("|DataDirectory|".Length))
+				: builder.DataSource;
 			if (!File.Exists(file))
 			{
 				Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file)));
