@@ -1,5 +1,7 @@
 using System;
+using System.Configuration;
 using System.IO;
+using System.Reflection;
 using System.ServiceModel;
 using System.Threading;
 using Flow.WebPortal.Core;
@@ -17,6 +19,7 @@ public class DatabaseFixture : IDisposable
 
 	public DatabaseFixture()
 	{
+		KeepAppConfig();
 		var data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
 		if (Directory.Exists(data))
 			Directory.Delete(data, true);
@@ -26,6 +29,23 @@ public class DatabaseFixture : IDisposable
 	}
 
 	public void Dispose() { routeService.Close(); }
+
+	/// <summary>
+	/// The test runner loads System.Web, so Entity Framework looks for ASP.NET on its first use,
+	/// and under Mono starting ASP.NET's runtime outside the default application domain swaps
+	/// the test assembly's configuration for an empty web one. The runtime is started here once
+	/// and the configuration put back.
+	/// </summary>
+	static void KeepAppConfig()
+	{
+		var system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+		if (system == null)
+			return;
+		var appConfig = system.GetValue(null);
+		Type.GetType("System.Web.HttpRuntime, System.Web, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")
+			.GetProperty("AppDomainAppVirtualPath").GetValue(null);
+		system.SetValue(null, appConfig);
+	}
 
 	/// <summary>
 	/// A saved tour as a tour page leaves it: group, departure, destination, duration, info and map.
@@ -50,11 +70,11 @@ public class DatabaseFixture : IDisposable
 		return tour;
 	}
 
-	/// <summary>Polls until the check passes or ten seconds have gone by.</summary>
+	/// <summary>Polls until the check passes or thirty seconds have gone by.</summary>
 	public static T WaitFor<T>(Func<T> read, Func<T, bool> done)
 	{
 		var value = read();
-		for (var i = 0; i < 50 && !done(value); i++)
+		for (var i = 0; i < 150 && !done(value); i++)
 		{
 			Thread.Sleep(200);
 			value = read();

@@ -33,6 +33,22 @@ public class DatabaseTests
 	}
 
 	[Fact]
+	public void PendingSchemaUpdatesAreAppliedOnFirstUse()
+	{
+		Guid tourId;
+		using (Database.Context())
+		{
+			var tour = DatabaseFixture.NewTour();
+			tour.BookItUrl = "https://book.example/tours/1";
+			Database.Save();
+			tourId = tour.ID;
+		}
+		// The stand-in's schema is that of DbUpdate34; DbUpdate35 adds this column.
+		using (Database.Context())
+			Assert.Equal("https://book.example/tours/1", Database.Tours.ById(tourId).BookItUrl);
+	}
+
+	[Fact]
 	public void SavingGivesCmsPagesAddressesFromTheirTitles()
 	{
 		using (Database.Context())

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Flow.WebPortal.Entities;
 using Xunit;
 
@@ -23,5 +24,32 @@ public class EntityRulesTests
 		Assert.Equal(a, b);
 		Assert.Equal(a.GetHashCode(), b.GetHashCode());
 		Assert.NotEqual(a, c);
+	}
+}
+
+public class SortingAndNamesTests
+{
+	[Fact]
+	public void SetSortOrderMovesAMapPointAndShiftsItsSiblings()
+	{
+		var group = new TourGroup();
+		var points = Enumerable.Range(0, 4).Select(i => new MapPoint { TourGroup = group, SortOrder = i }).ToArray();
+		Func<int[]> orders = () => points.Select(p => p.SortOrder).ToArray();
+
+		points[3].SetSortOrder(1);
+		Assert.Equal(new[] { 0, 2, 3, 1 }, orders());
+		points[0].SetSortOrder(2);
+		Assert.Equal(new[] { 2, 1, 3, 0 }, orders());
+		points[2].SetSortOrder(null);
+		Assert.Equal(3, points[2].SortOrder);
+	}
+
+	[Fact]
+	public void NamesFallBackWhenTheirPartsAreEmpty()
+	{
+		Assert.Equal("Harbour (H-01)", new MapPoint { DisplayName = "Harbour", InternalName = "H-01" }.GetFullName());
+		Assert.Equal("Harbour", new MapPoint { DisplayName = "Harbour", InternalName = " " }.GetFullName());
+		Assert.Equal("About our tours", new TourGroup { GroupHeading = "" }.GroupHeadingOrDefault);
+		Assert.Equal("Our walks", new TourGroup { GroupHeading = "Our walks" }.GroupHeadingOrDefault);
 	}
 }

@@ -103,4 +103,18 @@ insert into CmsPage
         }
 
     }
+
+    class DbUpdate35 : DbUpdateBase
+    {
+        public override string LogMessage
+        {
+            get { return "add bookit url"; }
+        }
+
+        protected override void Run()
+        {
+            // Tour.BookItUrl is mapped and limited to 1024 characters by TourMetadata.
+            Execute(@"alter table Tour add BookItUrl nvarchar(1024) null");
+        }
+    }
 }

@@ -36,7 +36,6 @@ create table Tour(
 	IsFeatured bit not null,
 	TimeModified datetime not null,
 	BookItCode nvarchar(20) null,
-	BookItUrl nvarchar(1024) null,
 	TopFiveBody nvarchar null,
 	Description nvarchar null,
 	DescriptionTitle nvarchar(100) null
