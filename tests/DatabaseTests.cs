@@ -1,7 +1,6 @@
 using System;
-using System.ComponentModel;
-using System.ComponentModel.DataAnnotations;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using Flow.WebPortal.Core;
 using Flow.WebPortal.Entities;
@@ -109,6 +108,13 @@ public class DatabaseTests
 	}
 
 	[Fact]
+	public void EverySetOfTheContextLoads()
+	{
+		using (Database.Context())
+			typeof(Database).GetMethod("TestTables", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+	}
+
+	[Fact]
 	public void ByIdAndByIdsFindRowsByKey()
 	{
 		using (Database.Context())
@@ -145,34 +151,5 @@ public class DatabaseTests
 			Assert.Null(Database.UserLogins.Validate("nobody@portal.example", "correct horse"));
 			Assert.Null(Database.UserLogins.Validate(email, "wrong"));
 		}
-	}
-}
-
-public class UserLoginTests
-{
-	[Fact]
-	public void PasswordsAreStoredHashedAndGeneratedOnesValidate()
-	{
-		var login = new UserLogin();
-		var generated = login.GeneratePassword();
-		Assert.Equal(8, generated.Length);
-		Assert.True(login.ValidatePassword(generated));
-		Assert.False(login.ValidatePassword(generated + "x"));
-
-		var stored = typeof(UserLogin).GetProperty("Password", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-		Assert.DoesNotContain(generated, (string)stored.GetValue(login));
-	}
-
-	[Fact]
-	public void TourMetadataRulesApplyToTour()
-	{
-		// As the web host does for [MetadataType].
-		TypeDescriptor.AddProviderTransparent(new AssociatedMetadataTypeTypeDescriptionProvider(typeof(Tour)), typeof(Tour));
-		var tour = new Tour { DisplayName = "Name", Summary = new string('s', 201) };
-		var results = new System.Collections.Generic.List<ValidationResult>();
-
-		Assert.False(Validator.TryValidateObject(tour, new ValidationContext(tour, null, null), results, true));
-		Assert.Contains(results, r => r.MemberNames.Contains("Code"));
-		Assert.Contains(results, r => r.MemberNames.Contains("Summary"));
 	}
 }

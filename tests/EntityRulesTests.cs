@@ -1,5 +1,8 @@
 using System;
+using System.ComponentModel;
+using System.ComponentModel.DataAnnotations;
 using System.Linq;
+using System.Reflection;
 using Flow.WebPortal.Entities;
 using Xunit;
 
@@ -24,6 +27,32 @@ public class EntityRulesTests
 		Assert.Equal(a, b);
 		Assert.Equal(a.GetHashCode(), b.GetHashCode());
 		Assert.NotEqual(a, c);
+	}
+
+	[Fact]
+	public void PasswordsAreStoredHashedAndGeneratedOnesValidate()
+	{
+		var login = new UserLogin();
+		var generated = login.GeneratePassword();
+		Assert.Equal(8, generated.Length);
+		Assert.True(login.ValidatePassword(generated));
+		Assert.False(login.ValidatePassword(generated + "x"));
+
+		var stored = typeof(UserLogin).GetProperty("Password", BindingFlags.NonPublic | BindingFlags.Instance);
+		Assert.DoesNotContain(generated, (string)stored.GetValue(login));
+	}
+
+	[Fact]
+	public void TourMetadataRulesApplyToTour()
+	{
+		// As the web host does for [MetadataType].
+		TypeDescriptor.AddProviderTransparent(new AssociatedMetadataTypeTypeDescriptionProvider(typeof(Tour)), typeof(Tour));
+		var tour = new Tour { DisplayName = "Name", Summary = new string('s', 201) };
+		var results = new System.Collections.Generic.List<ValidationResult>();
+
+		Assert.False(Validator.TryValidateObject(tour, new ValidationContext(tour, null, null), results, true));
+		Assert.Contains(results, r => r.MemberNames.Contains("Code"));
+		Assert.Contains(results, r => r.MemberNames.Contains("Summary"));
 	}
 }
 
