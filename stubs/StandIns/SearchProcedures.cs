@@ -1,7 +1,7 @@
 // Stand-in for the SQL Server search procedures (DbUpdate23, DbUpdate26, DbUpdate27), which
 // SQLite lacks: the procedure call is answered by a parameterised SQLite query with the same
-// result columns. Full-text search becomes a plain match of the term in SearchData.SearchText,
-// ranked by how often it occurs.
+// result columns. Full-text search becomes a plain whole-word match of the term in
+// SearchData.SearchText, ranked by how often it occurs.
 using System;
 using System.Data;
 using System.Data.Common;
@@ -17,11 +17,13 @@ namespace StandIns
 	(select i.ID from Image i where i.TourID = t.ID and i.ImageKey = 'TourImages' order by i.SortOrder limit 1),
 	(select i.ID from Image i where i.TourGroupID = t.TourGroupID and i.ImageKey = 'TourImages' order by i.SortOrder limit 1))";
 
+		// Words are set apart by spaces of their own, so " word " counts each whole-word occurrence.
 		const string FullTextSearchProc = @"
 select * from (
 	select t.ID, t.Code, t.DisplayName, t.Summary, " + ImageID + @" as ImageID,
-		(length(lower(sd.SearchText)) - length(replace(lower(sd.SearchText), lower(@SearchTerm), ''))) / length(@SearchTerm) as Score
-	from SearchData sd
+		(length(words) - length(replace(words, ' ' || lower(@SearchTerm) || ' ', ''))) / (length(@SearchTerm) + 2) as Score
+	from (select TourID, ' ' || replace(replace(replace(replace(replace(lower(SearchText), ',', ' '), '.', ' '), '!', ' '), '?', ' '), ' ', '  ') || ' ' as words
+		from SearchData) sd
 	inner join Tour t on t.ID = sd.TourID
 	where length(@SearchTerm) > 0)
 where Score > 0
