@@ -41,12 +41,10 @@ namespace Flow.WebPortal.BingMaps.RouteService {
 	[DataContract]
 	public enum TravelMode {
 		[EnumMember] Driving,
-		[EnumMember] Walking,
 	}
 
 	[DataContract]
 	public enum RoutePathType {
-		[EnumMember] None,
 		[EnumMember] Points,
 	}
 

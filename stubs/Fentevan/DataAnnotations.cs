@@ -9,12 +9,8 @@ namespace Fentevan.Core.ComponentModel.DataAnnotations
 	{
 		public RichTextAttribute() { }
 
-		public RichTextAttribute(Type richTextDataType)
-		{
-			RichTextDataType = richTextDataType;
-		}
-
-		public Type RichTextDataType { get; private set; }
+		/// <summary>The type names the rich-text features the editor offers.</summary>
+		public RichTextAttribute(Type richTextDataType) { }
 	}
 
 	public class RichTextData
