@@ -318,8 +318,11 @@ public class TourTests
 				File.WriteAllText(upload.FileNameAndPath, upload.Name);
 			}
 
-			FileData.UpdateFiles(page.FileUploads, new[] { new FileData(kept.ID) });
+			page.FileData = new[] { new FileData(kept.ID) };
 			Database.Save();
+			var listed = Assert.Single(page.FileData);
+			Assert.Equal(kept.ID, listed.ID);
+			Assert.Equal("kept", listed.Name);
 		}
 		Assert.True(File.Exists(kept.FileNameAndPath));
 		Assert.False(File.Exists(dropped.FileNameAndPath));

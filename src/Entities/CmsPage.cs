@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Data.Entity.Core.Objects.DataClasses;
+using System.Linq;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
 
@@ -196,6 +197,11 @@ namespace Flow.WebPortal.Entities {
 				_ShowFacebook = StructuralObject.SetValidValue(value);
 				ReportPropertyChanged("ShowFacebook");
 			}
+		}
+
+		public FileData[] FileData {
+			get { return FileUploads.Select(p => new FileData(p.ID, p.Name)).ToArray(); }
+			set { Entities.FileData.UpdateFiles(FileUploads, value); }
 		}
 
 		[XmlIgnore, SoapIgnore, DataMember]
