@@ -97,10 +97,10 @@ public class DatabaseTests
 			Database.Locations.AddObject(location);
 			Database.Save();
 
-			// A tour without map information fails in its saving hook, so the deletion in the same
+			// A tour info without its tour fails in its saving hook, so the deletion in the same
 			// save is not written either.
 			Database.Locations.DeleteObject(location);
-			Database.Tours.AddObject(new Tour { TourGroup = new TourGroup(), Code = "hook", DisplayName = "x", Summary = "x" });
+			Database.TourInfoes.AddObject(new TourInfo { Description = "x" });
 			Assert.Throws<NullReferenceException>(() => Database.Save());
 		}
 		using (Database.Context())

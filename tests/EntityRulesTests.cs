@@ -9,9 +9,9 @@ using Xunit;
 public class EntityRulesTests
 {
 	[Fact]
-	public void GalleryDataCutsLongCaptionsTo99Characters()
+	public void GalleryDataCutsLongCaptionsTo100Characters()
 	{
-		Assert.Equal(99, new GalleryData(Guid.NewGuid(), new string('x', 150)).Caption.Length);
+		Assert.Equal(100, new GalleryData(Guid.NewGuid(), new string('x', 150)).Caption.Length);
 		Assert.Equal(new string('x', 100), new GalleryData(Guid.Empty, new string('x', 100)).Caption);
 	}
 
@@ -27,6 +27,7 @@ public class EntityRulesTests
 		Assert.Equal(a, b);
 		Assert.Equal(a.GetHashCode(), b.GetHashCode());
 		Assert.NotEqual(a, c);
+		Assert.Single(new System.Collections.Generic.HashSet<SearchResult> { new SearchResult(), new SearchResult(Guid.Empty, null, null, null, null, null) });
 	}
 
 	[Fact]

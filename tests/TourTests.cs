@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Flow.WebPortal.Core;
@@ -115,7 +116,8 @@ public class TourTests
 			Directory.CreateDirectory(Path.GetDirectoryName(removedFile));
 			File.WriteAllText(removedFile, "image");
 
-			tour.GalleryData = new[] { new GalleryData(b.ID, null), new GalleryData(a.ID, "Harbour") };
+			// An image deleted meanwhile is left out; the rest keep their places.
+			tour.GalleryData = new[] { new GalleryData(Guid.NewGuid(), "Gone"), new GalleryData(b.ID, null), new GalleryData(a.ID, "Harbour") };
 			Database.Save();
 			tourId = tour.ID;
 		}
@@ -215,6 +217,35 @@ public class TourTests
 
 			// -45 168 to -44 169 is straight; -44 169 to -43 170 comes from the route service.
 			Assert.Equal("-45 168,-44 169,-44 169,-43.75 169.25,-43.5 169.5,-43.25 169.75,-43 170", tour.TourMapInfo.RouteData);
+		}
+	}
+
+	[Fact]
+	public void SavingATourWithoutMapInfoStoresItsRouteWithDecimalPointsInAnyCulture()
+	{
+		var culture = CultureInfo.DefaultThreadCurrentCulture;
+		var current = CultureInfo.CurrentCulture;
+		try
+		{
+			CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			using (Database.Context())
+			{
+				var tour = DatabaseFixture.NewTour();
+				Database.TourMapInfoes.DeleteObject(tour.TourMapInfo);
+				Database.Save();
+				var points = NewMapPoints(tour, true, false);
+				points[0].Latitude = -45.5;
+				tour.MapPointIDs = points.Select(p => p.ID).ToArray();
+				tour.TimeModified = DateTime.Now;
+				Database.Save();
+
+				Assert.Equal("-45.5 168,-45.125 168.25,-44.75 168.5,-44.375 168.75,-44 169", tour.TourMapInfo.RouteData);
+			}
+		}
+		finally
+		{
+			CultureInfo.DefaultThreadCurrentCulture = culture;
+			CultureInfo.CurrentCulture = current;
 		}
 	}
 

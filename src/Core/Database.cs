@@ -75,7 +75,9 @@ namespace Flow.WebPortal.Core
 
         /// <summary>
         /// Special pages keep their stored UrlName unchanged. The existence check queries the
-        /// database through CmsPages. A match on the page's own ID is not treated as a clash.
+        /// database through CmsPages and also sees the pages pending in this context, so two
+        /// pages saved together do not get the same name. A match on the page's own ID is not
+        /// treated as a clash.
         /// </summary>
         private static string GenerateUrlName(CmsPage from )
 	    {
@@ -90,7 +92,8 @@ namespace Flow.WebPortal.Core
             int i = 1;
         	string finalResult = baseResult;
 	        CmsPage exists;
-            while ((exists = CmsPages.FirstOrDefault(cms => cms.UrlName == finalResult)) != null && exists.ID != from.ID)
+            while (((exists = CmsPages.FirstOrDefault(cms => cms.UrlName == finalResult)) != null && exists.ID != from.ID)
+                || Store.Context.ObjectStateManager.GetObjectStateEntries(EntityState.Added | EntityState.Modified).Select(e => e.Entity).OfType<CmsPage>().Any(cms => cms.UrlName == finalResult && cms.ID != from.ID))
 	            finalResult = string.Format("{0}-{1}", baseResult, ++i);
 
 	        return finalResult;

@@ -18,10 +18,12 @@ namespace Flow.WebPortal.Entities {
 			// position by ID below.
 			var sorted = Queries.ImageQueries.ByIds(Database.Images, updatedData.Select(p => p.ID).ToArray() )
                 .ToArray();
-			// This indexes updatedData by the count of images found. If an ID does not exist, the
-			// positions no longer line up and Single throws.
-			for (int i = 0; i < sorted.Count(); i++) {
-				var image = sorted.Where(x => x.ID == updatedData[i].ID).Single();
+			// An ID whose image no longer exists is skipped; the others keep their positions.
+			for (int i = 0; i < updatedData.Length; i++) {
+				var image = sorted.Where(x => x.ID == updatedData[i].ID).SingleOrDefault();
+				if (image == null) {
+					continue;
+				}
 				image.SortOrder = i;
 				image.Caption = updatedData[i].Caption ?? "";
 			}
@@ -39,9 +41,9 @@ namespace Flow.WebPortal.Entities {
 
 		public GalleryData(Guid id, string caption) {
 			ID = id;
-			// Captions longer than 100 characters are cut to 99. For example, 150 characters
-			// become 99.
-			Caption = (caption != null && caption.Length > 100) ? caption.Substring(0, 99) : caption;
+			// Captions longer than 100 characters are cut to 100. For example, 150 characters
+			// become 100.
+			Caption = (caption != null && caption.Length > 100) ? caption.Substring(0, 100) : caption;
 		}
 
 		public GalleryData() { }

@@ -151,20 +151,28 @@ namespace Flow.WebPortal.Entities {
 		}
 
 		/// <summary>
-		/// Each field is folded in as hash times 397, XOR field hash. Code, DisplayName and Summary
-		/// are dereferenced directly, so a result with any of them null throws here. A null ImageID
-		/// or Score leaves that step as a multiply only.
+		/// Each field is folded in as hash times 397, XOR field hash. A null Code, DisplayName,
+		/// Summary, ImageID or Score leaves that step as a multiply only.
 		/// </summary>
 		public override int GetHashCode() {
 			var hashCode = 0;
 			hashCode = hashCode * 397;
 			hashCode = hashCode ^ this._ID.GetHashCode();
 			hashCode = hashCode * 397;
-			hashCode = hashCode ^ this._Code.GetHashCode();
+			if (this._Code != null) {
+				hashCode = hashCode ^ this._Code.GetHashCode();
+			}
+
 			hashCode = hashCode * 397;
-			hashCode = hashCode ^ this._DisplayName.GetHashCode();
+			if (this._DisplayName != null) {
+				hashCode = hashCode ^ this._DisplayName.GetHashCode();
+			}
+
 			hashCode = hashCode * 397;
-			hashCode = hashCode ^ this._Summary.GetHashCode();
+			if (this._Summary != null) {
+				hashCode = hashCode ^ this._Summary.GetHashCode();
+			}
+
 			hashCode = hashCode * 397;
 
 			if (this._ImageID != null) {

@@ -12,6 +12,7 @@ using System.Threading.Tasks;
 using Flow.WebPortal.BingMaps.RouteService;
 using System.ServiceModel;
 using System.Configuration;
+using System.Globalization;
 
 namespace Flow.WebPortal.Entities
 {
@@ -224,6 +225,12 @@ namespace Flow.WebPortal.Entities
 
         private void UpdateMapPoints()
         {
+            // A tour without a map info record gets one to hold its route data.
+            if (TourMapInfo == null)
+            {
+                TourMapInfo = new TourMapInfo();
+            }
+
             // With fewer than two points there is no leg to route, so stored route data is
             // cleared.
             if (TourMapPoints.Count < 2) 
@@ -261,8 +268,8 @@ namespace Flow.WebPortal.Entities
                         // The shared point of two adjacent straight legs appears twice in the
                         // result, once as an end and once as a start.
                         return new[]{
-                                string.Format("{0} {1}", p.From.Waypoint.Location.Latitude, p.From.Waypoint.Location.Longitude),
-                                        string.Format("{0} {1}", p.To.Waypoint.Location.Latitude, p.To.Waypoint.Location.Longitude),
+                                string.Format(CultureInfo.InvariantCulture, "{0} {1}", p.From.Waypoint.Location.Latitude, p.From.Waypoint.Location.Longitude),
+                                        string.Format(CultureInfo.InvariantCulture, "{0} {1}", p.To.Waypoint.Location.Latitude, p.To.Waypoint.Location.Longitude),
                                     };
                     }
                     var request = new RouteRequest
@@ -286,10 +293,11 @@ namespace Flow.WebPortal.Entities
                     using (var routeService = new RouteServiceClient("BasicHttpBinding_IRouteService"))
                     {
                         RouteResponse response = routeService.CalculateRoute(request);
-                        return response.Result.RoutePath.Points.Select(l => string.Format("{0} {1}", l.Latitude, l.Longitude));
+                        return response.Result.RoutePath.Points.Select(l => string.Format(CultureInfo.InvariantCulture, "{0} {1}", l.Latitude, l.Longitude));
                     }
                 });
-            // Route data is comma-separated "lat lon" pairs, e.g. "47.1 8.5,47.2 8.6".
+            // Route data is comma-separated "lat lon" pairs with invariant decimal points, e.g.
+            // "47.1 8.5,47.2 8.6".
             TourMapInfo.RouteData = string.Join(",", route);
         }
         /// <summary>
