@@ -67,7 +67,7 @@ namespace Flow.WebPortal.Core
 
             s.ForEach(cms =>
                           {
-                              cms.UrlName = GenerateUrlName(cms);
+                              cms.UrlName = GenerateUrlName(cms, s);
                           });
 
             Store.Context.SaveChanges();
@@ -75,11 +75,11 @@ namespace Flow.WebPortal.Core
 
         /// <summary>
         /// Special pages keep their stored UrlName unchanged. The existence check queries the
-        /// database through CmsPages and also sees the pages pending in this context, so two
+        /// database through CmsPages and also sees the pages pending in this save, so two
         /// pages saved together do not get the same name. A match on the page's own ID is not
         /// treated as a clash.
         /// </summary>
-        private static string GenerateUrlName(CmsPage from )
+        private static string GenerateUrlName(CmsPage from, List<CmsPage> pending)
 	    {
             if (from.IsSpecial)
                 return from.UrlName;
@@ -93,7 +93,7 @@ namespace Flow.WebPortal.Core
         	string finalResult = baseResult;
 	        CmsPage exists;
             while (((exists = CmsPages.FirstOrDefault(cms => cms.UrlName == finalResult)) != null && exists.ID != from.ID)
-                || Store.Context.ObjectStateManager.GetObjectStateEntries(EntityState.Added | EntityState.Modified).Select(e => e.Entity).OfType<CmsPage>().Any(cms => cms.UrlName == finalResult && cms.ID != from.ID))
+                || pending.Any(cms => cms.UrlName == finalResult && cms.ID != from.ID))
 	            finalResult = string.Format("{0}-{1}", baseResult, ++i);
 
 	        return finalResult;
