@@ -13,9 +13,9 @@ namespace Flow.WebPortal.Entities {
 		/// disk and the database row. A null updatedData counts as empty, so every current upload
 		/// is deleted.
 		/// </summary>
-		internal static void UpdateFiles(IEnumerable<FileUpload> currentImages, FileData[] updatedData) {
+		internal static void UpdateFiles(IEnumerable<FileUpload> currentFiles, FileData[] updatedData) {
 			updatedData = updatedData ?? new FileData[] { };
-            var delete = currentImages
+            var delete = currentFiles
                             .Where(i => !updatedData.Select(p => p.ID).Contains(i.ID)).ToArray();
             for (int i = delete.Count() - 1; i >= 0; i--) {
 				// The disk file goes first. The row is only marked for deletion and is removed
