@@ -62,12 +62,12 @@ namespace Flow.WebPortal.Core
         /// </summary>
         public static void Save()
 	    {
-            var s = Store.Context.ObjectStateManager.GetObjectStateEntries(EntityState.Modified).Select(e => e.Entity).OfType<CmsPage>().ToList();
-            s.AddRange(Store.Context.ObjectStateManager.GetObjectStateEntries(EntityState.Added).Select(e => e.Entity).OfType<CmsPage>());
+            var pending = Store.Context.ObjectStateManager.GetObjectStateEntries(EntityState.Modified).Select(e => e.Entity).OfType<CmsPage>().ToList();
+            pending.AddRange(Store.Context.ObjectStateManager.GetObjectStateEntries(EntityState.Added).Select(e => e.Entity).OfType<CmsPage>());
 
-            s.ForEach(cms =>
+            pending.ForEach(cms =>
                           {
-                              cms.UrlName = GenerateUrlName(cms, s);
+                              cms.UrlName = GenerateUrlName(cms, pending);
                           });
 
             Store.Context.SaveChanges();
@@ -129,10 +129,10 @@ namespace Flow.WebPortal.Core
 		/// </summary>
 		public override int SaveChanges(SaveOptions options)
 		{
-			var added = from e in this.ObjectStateManager.GetObjectStateEntries(EntityState.Added | EntityState.Modified).Select(e => e.Entity).OfType<INotifySaving>()
+			var saving = from e in this.ObjectStateManager.GetObjectStateEntries(EntityState.Added | EntityState.Modified).Select(e => e.Entity).OfType<INotifySaving>()
 						select e;
 
-			foreach (var s in added)
+			foreach (var s in saving)
 				s.OnSaving();
 
 			var deleted = from e in this.ObjectStateManager.GetObjectStateEntries(EntityState.Deleted).Select(e => e.Entity).OfType<INotifyDeleting>()
